@@ -1,0 +1,10 @@
+using System.Reflection;
+
+// Does Unity's part: creates the component, sends Start once, then Update for a few frames.
+var entry = new Entry();
+const BindingFlags message = BindingFlags.Instance | BindingFlags.NonPublic;
+typeof(Entry).GetMethod("Start", message)!.Invoke(entry, null);
+for (var frame = 0; frame < 3; frame++)
+{
+    typeof(Entry).GetMethod("Update", message)!.Invoke(entry, null);
+}
