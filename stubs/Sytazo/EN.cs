@@ -34,7 +34,7 @@ public static class EN
         public static string? ApplicationDataFolder { get; set; }
     }
 
-    public static AppInfo Info { get; } = new();
+    public static AppInfo Info { get; set; } = new();
 
     /// <summary>
     /// Null when the host was started without its command options.
