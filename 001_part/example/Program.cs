@@ -4,7 +4,8 @@ using System.Reflection;
 var entry = new Entry();
 const BindingFlags message = BindingFlags.Instance | BindingFlags.NonPublic;
 typeof(Entry).GetMethod("Start", message)!.Invoke(entry, null);
+var update = typeof(Entry).GetMethod("Update", message)!;
 for (var frame = 0; frame < 3; frame++)
 {
-    typeof(Entry).GetMethod("Update", message)!.Invoke(entry, null);
+    update.Invoke(entry, null);
 }
