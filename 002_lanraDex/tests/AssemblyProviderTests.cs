@@ -38,7 +38,7 @@ public class AssemblyProviderTests
     /// Runs the action for a host that can't tell its version, with the 32-bit key that names the
     /// installed exe; the key is removed again.
     /// </summary>
-    private static void WithInstalledExe(string exePath, Action<RegistryKey> action)
+    private static void WithInstalledExe(object exePath, Action<RegistryKey> action)
     {
         var info = EN.Info;
         EN.Info = new AppInfo();
@@ -107,13 +107,23 @@ public class AssemblyProviderTests
         });
     }
 
+    [Theory]
+    [InlineData("missing.exe")]
+    [InlineData("xunit.runner.json")]
+    public void GivesNoVersionForAnInstalledExeThatIsGoneOrHasNone(string file)
+    {
+        WithInstalledExe(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file),
+            _ => Assert.Equal("0.0.0.0", SafeEN.Info.Version));
+    }
+
     [Fact]
     public void LogsAFailureInTheExportInsteadOfThrowing()
     {
         Log.Errors.Clear();
 
-        WithInstalledExe(Path.Combine(HostFixture.AppData, "missing.exe"), _ => EnSdkAutoExport.Export());
+        // A registry value that is not a string can't be read as the exe's path.
+        WithInstalledExe(1, _ => EnSdkAutoExport.Export());
 
-        Assert.IsType<FileNotFoundException>(Assert.Single(Log.Errors).Exception);
+        Assert.IsType<InvalidCastException>(Assert.Single(Log.Errors).Exception);
     }
 }

@@ -109,12 +109,12 @@ static class SafeEN
             string? filePath = Read32(RegistryHive.LocalMachine,
                 $"SOFTWARE\\{ProductFamily}\\{ProductName}",
                 "ActualExePath");
-            if (filePath is null)
+            if (filePath is null || !File.Exists(filePath))
             {
                 return "0.0.0.0";
             }
 
-            return FileVersionInfo.GetVersionInfo(filePath).FileVersion!;
+            return FileVersionInfo.GetVersionInfo(filePath).FileVersion ?? "0.0.0.0";
         }
 
         public static bool IsCloud => TryCatch(() => EN.CommandOptions.IsCloud, () => true);
