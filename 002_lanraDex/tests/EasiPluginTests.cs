@@ -25,7 +25,9 @@ public class EasiPluginTests
     [Fact]
     public async Task RunAsyncTellsWhetherThePluginRan()
     {
+        Sytazo.IO.Log.Errors.Clear();
         Assert.Equal(-1, await EasiPlugin.RunAsync<FailingPlugin>());
+        Assert.IsType<InvalidOperationException>(Assert.Single(Sytazo.IO.Log.Errors).Exception);
         Assert.Equal(0, await EasiPlugin.RunAsync<RunningPlugin>());
     }
 

@@ -32,9 +32,10 @@ namespace lanraDex.EasiPlugins
 
                 return Task.FromResult(0);
             }
-            catch
+            catch (Exception e)
             {
-                // The exception itself is discarded; only the code tells that the plugin failed.
+                // The exception goes to the host's log; the code tells that the plugin failed.
+                Sytazo.IO.Log.Error($"插件“{typeof(TPlugin).FullName}”运行时出错。", e);
                 return Task.FromResult(-1);
             }
         }
