@@ -53,8 +53,8 @@ sealed class EasiNoteEvents
         {
             // IsCloud falls back to true when it cannot be read, so such a load is counted as a
             // cloud load.
-            var question = SafeEN.Info.IsCloud ? Events.LoadInCloud : Events.LoadInShell;
-            SafeEN.Collection.ReportEvent(question, BasicInfo);
+            var eventId = SafeEN.Info.IsCloud ? Events.LoadInCloud : Events.LoadInShell;
+            SafeEN.Collection.ReportEvent(eventId, BasicInfo);
         });
     }
 }

@@ -23,7 +23,7 @@ public static class MonitorWindowHelper
     {
         var count = 0;
         // Counts every display monitor on the desktop; no clip rectangle is applied.
-        EnumDisplayMonitors((HDC)IntPtr.Zero, 0, (HMONITOR hDesktop, HDC hdc, in RECT pRect, LPARAM dwData) =>
+        EnumDisplayMonitors((HDC)IntPtr.Zero, 0, (HMONITOR hMonitor, HDC hdc, in RECT pRect, LPARAM dwData) =>
         {
             count++;
             return true;
@@ -34,7 +34,7 @@ public static class MonitorWindowHelper
     private static List<RECT> GetMonitorRects()
     {
         var list = new List<RECT>();
-        EnumDisplayMonitors((HDC)IntPtr.Zero, 0, (HMONITOR hDesktop, HDC hdc, in RECT pRect, LPARAM dwData) =>
+        EnumDisplayMonitors((HDC)IntPtr.Zero, 0, (HMONITOR hMonitor, HDC hdc, in RECT pRect, LPARAM dwData) =>
         {
             // Rectangles are in virtual-screen coordinates and come in enumeration order.
             list.Add(pRect);

@@ -28,11 +28,11 @@ class PresenterUIPatchHandler
 
         // The display command runs first so that the display window exists before it is moved.
         ENCommands.DisplayFormCurrent.Execute(null);
-        var windowToMove = Window.GetWindow(EN.EditingBoardApi.Board);
-        var window = Window.GetWindow(EN.DisplayingBoardApi.Board);
+        var editingWindow = Window.GetWindow(EN.EditingBoardApi.Board);
+        var displayingWindow = Window.GetWindow(EN.DisplayingBoardApi.Board);
         // The editing window is used to find the current monitor; the display window is moved to
         // another one.
-        MonitorWindowHelper.MoveWindowToDifferentMonitor(windowToMove, window);
+        MonitorWindowHelper.MoveWindowToDifferentMonitor(editingWindow, displayingWindow);
 
         if (sender is FrameworkElement fe)
         {
