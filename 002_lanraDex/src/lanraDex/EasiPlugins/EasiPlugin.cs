@@ -19,8 +19,6 @@ namespace lanraDex.EasiPlugins
         [DebuggerStepThrough, DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
         internal static Task<int> RunAsync<TPlugin>() where TPlugin : EasiPlugin, new()
         {
-            var args = Array.Empty<string>();
-
             // The resolver must be hooked before the plugin type is created, otherwise its
             // dependencies cannot be found while it runs.
             AppendEasiPluginDependencies();
