@@ -1,4 +1,4 @@
-// Stand-in for the whiteboard host's log: it keeps each error and writes it to standard error.
+// Stand-in for the whiteboard host's log: it keeps each error.
 using System;
 using System.Collections.Generic;
 
@@ -10,9 +10,5 @@ public static class Log
 
     public static List<(string Message, Exception Exception)> Errors { get; } = new();
 
-    public static void Error(string message, Exception exception)
-    {
-        Errors.Add((message, exception));
-        Console.Error.WriteLine($"{message} {exception}");
-    }
+    public static void Error(string message, Exception exception) => Errors.Add((message, exception));
 }
